@@ -1,0 +1,119 @@
+using System;
+using System.Runtime.Serialization;
+using System.Collections.Generic;
+using ER.Shared.Settings.Scheduler;
+using Office365Backup.Common.Active;
+using Office365Backup.Common.StorageModel;
+using Office365Backup.Common.Properties;
+
+namespace Office365Backup.Common.Settings
+{
+	[DataContract(Namespace = Constants.ServiceNamespace)]
+	public class CJobExport : IJob, IComparable<IJob>
+	{
+		[DataMember]
+		public string ID {
+			get;
+			set;
+		}
+
+		[DataMember]
+		public string DisplayName {
+			get;
+			set;
+		}
+
+		[DataMember]
+		public String StorageID {
+			get;
+			set;
+		}
+
+		[DataMember]
+		public String ArchivePath {
+			get;
+			set;
+		}
+
+		[DataMember]
+		public List<BackupMailbox> Mailboxes {
+			get;
+			set;
+		}
+
+		/// <summary>
+		/// If this is true, all mailboxes (not only selected ones) will be archived.
+		/// </summary>
+		[DataMember]
+		public bool UseAllMailboxesExceptSelected {
+			get;
+			set;
+		}
+
+		[DataMember]
+		public CScheduleDesc Schedule {
+			get;
+			set;
+		}
+
+		/// <summary>
+		/// How long to sleep between one archiving ends and next begins? In milliseconds.
+		/// </summary>
+		[DataMember]
+		public int IntervalBetweenCycles { get; set; }
+
+		/// <summary>
+		/// If true, the archive is protected with a password.
+		/// </summary>
+		[DataMember]
+		public bool IsPasswordProtected { get; set; }
+
+		/// <summary>
+		/// 32-bit hash of the archive password.
+		/// </summary>
+		[DataMember]
+		public uint PasswordHash { get; set; }
+
+		/// <summary>
+		/// In MiB.
+		/// </summary>
+		[DataMember]
+		public int ArchiveBufferLength { get; set; }
+
+		[DataMember]
+		public bool DeleteOldestOnLowSpace { get; set; }
+
+		/// <summary>
+		/// A migrated server connectivity definition might be placed here.
+		/// </summary>
+		public string ServerConnectionID { get; set; }
+
+		public CJobExport()
+		{
+			ID = Guid.NewGuid().ToString();
+			Mailboxes = new List<BackupMailbox>();
+			Schedule = new CScheduleDesc();
+		}
+
+		public string TypeDisplayName {
+			get {
+				return Resources.IDS_JOB_TYPE_NAME_ARCHIVE_TO_PST;
+			}
+		}
+
+		public override string ToString()
+		{
+			return this.DisplayName;
+		}
+
+		public int CompareTo(IJob other)
+		{
+			return CJobComparer.Compare(this, other);
+		}
+
+		public bool IsArchiveJob()
+		{
+			return true;
+		}
+	}
+}
