@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using C2Common.EnumExtensions;
-using Office365Backup.Common.Serializer;
 using Office365Backup.Common.Settings;
 
 namespace Office365Backup.Common

@@ -1,4 +1,4 @@
-using Office365Backup.Common.Serializer;
+using Office365Backup.Common.Settings;
 using System;
 using System.Collections;
 using System.Collections.Generic;

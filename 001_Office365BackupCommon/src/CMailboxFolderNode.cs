@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
-using Office365Backup.Common.DataStorage;
-using Office365Backup.Common.Serializer;
+using Office365Backup.Common.Settings;
 using Office365Backup.Common.StorageModel;
 
 namespace Office365Backup.Common

@@ -1,4 +1,3 @@
-using Office365Backup.Common.Serializer;
 using System.Runtime.Serialization;
 
 namespace Office365Backup.Common

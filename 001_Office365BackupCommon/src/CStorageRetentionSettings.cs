@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 
-using C2Common = global::EVVEREL.Common;
+using C2Common;
 
 namespace Office365Backup.Common
 {

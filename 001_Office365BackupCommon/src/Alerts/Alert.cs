@@ -5,7 +5,7 @@ using System.Text;
 
 using System.Runtime.Serialization;
 
-using C2Common = global::EVVEREL.Common;
+using C2Common;
 
 namespace Office365Backup.Common.Alerts
 {
@@ -507,7 +507,7 @@ namespace Office365Backup.Common.Alerts
 
 			// Works on a WCF clone, so removing items and cycles from the result never touches
 			// presentedAlert.
-			T diffAlert = EVVEREL.Common.CObjectCloner<T>.ProceedWcf(presentedAlert);
+			T diffAlert = C2Common.CObjectCloner<T>.ProceedWcf(presentedAlert);
 
 			// Walks backwards so that RemoveAt on a cycle does not shift the cycles still to be
 			// visited.

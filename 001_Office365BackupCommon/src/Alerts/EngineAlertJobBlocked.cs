@@ -1,5 +1,6 @@
 using System;
 using Office365Backup.Common.Properties;
+using Office365Backup.Common.Settings;
 using System.Runtime.Serialization;
 
 namespace Office365Backup.Common.Alerts

@@ -4,7 +4,6 @@ using System.Text;
 using C2Common;
 
 using Office365Backup.Common.Settings;
-using CalneLia.Compatib;
 
 namespace Office365Backup.Common.Alerts
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Text;
-using System.Ext;
 using System.Runtime.Serialization;
 
 using Office365Backup.Common.Settings;

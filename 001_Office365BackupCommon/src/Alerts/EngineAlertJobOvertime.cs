@@ -5,7 +5,6 @@ using System.Runtime.Serialization;
 
 using C2Common;
 using Office365Backup.Common.Settings;
-using CalneLia.Compatib;
 
 namespace Office365Backup.Common.Alerts
 {

@@ -5,7 +5,6 @@ using System.Runtime.Serialization;
 using System.Text;
 
 using C2Common;
-using CalneLia.Compatib;
 
 namespace Office365Backup.Common.Alerts
 {

@@ -125,7 +125,7 @@ namespace Office365Backup.Common.Alerts
 
                 // Trial and time-limited licenses are described as covering unlimited mailboxes,
                 // so SeatsCount is ignored for them.
-                if (LicenseVersion == ELicenseVersion.LicenseTrial || LicenseVersion == ELicenseVersion.LicenseTimeLimited)
+                if (LicenseVersion == ELicenseVersion.LicenseDemo || LicenseVersion == ELicenseVersion.LicenseTimeLimited)
                     s = string.Format("CalneLia Backup has been successfully activated. Your subscription covers unlimited number of mailboxes and is valid until {0}.", ExpirationDate.ToShortDateString());
                 else
                     s = string.Format("CalneLia Backup has been successfully activated. Your subscription covers {0} mailboxes and is valid until {1}.", SeatsCount, ExpirationDate.ToShortDateString());

@@ -1,5 +1,4 @@
 using System;
-using System.Ext;
 using System.Runtime.Serialization;
 
 using Office365Backup.Common;

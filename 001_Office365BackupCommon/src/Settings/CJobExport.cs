@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 using System.Collections.Generic;
 using ER.Shared.Settings.Scheduler;
-using Office365Backup.Common.Active;
 using Office365Backup.Common.StorageModel;
 using Office365Backup.Common.Properties;
 

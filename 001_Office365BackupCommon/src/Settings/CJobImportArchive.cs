@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using ER.Shared.Settings.Scheduler;
-using Office365Backup.Common.Active;
 using Office365Backup.Common.Properties;
 
 namespace Office365Backup.Common.Settings

@@ -4,7 +4,6 @@ using System.Runtime.Serialization;
 using C2Common;
 
 using ER.Shared.Settings.Scheduler;
-using CalneLia.Compatib;
 
 namespace Office365Backup.Common.Settings
 {

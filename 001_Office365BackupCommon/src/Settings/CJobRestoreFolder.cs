@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using Office365Backup.Common.Serializer;
 using Office365Backup.Common.Settings;
 using C2Common;
 

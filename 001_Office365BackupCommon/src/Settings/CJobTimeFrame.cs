@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using Office365Backup.Common.Serializer;
 
 namespace Office365Backup.Common.Settings
 {

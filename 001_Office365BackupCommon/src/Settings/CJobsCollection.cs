@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using Office365Backup.Common.Serializer;
 using Office365Backup.Common.Settings;
 
 namespace Office365Backup.Common.Settings

@@ -8,13 +8,10 @@ using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using Microsoft.Exchange.WebServices.Data;
 
-using Office365Backup.Common.Serializer;
 using Office365Backup.Common.Settings;
-using Office365Backup.Common.XmlSerializer;
 using Office365Backup.Common.Properties;
 using C2WinUI;
 using C2EWS;
-using MiviFen.Configuration;
 
 namespace Office365Backup.Common.Settings
 {

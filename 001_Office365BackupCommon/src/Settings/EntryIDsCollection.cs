@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
-using Office365Backup.Common.Serializer;
 
 namespace Office365Backup.Common.Settings
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using IxroNia;
+using C2Common;
 using IxroNia.SmartAssembly;
 
 namespace Office365Backup.Common.Stats

@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using Office365Backup.Common.Serializer;
 using C2Common;
 
 namespace Office365Backup.Common.StorageModel

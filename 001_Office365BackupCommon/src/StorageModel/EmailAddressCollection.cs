@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using Office365Backup.Common.Serializer;
 using C2Common;
 
 namespace Office365Backup.Common.StorageModel

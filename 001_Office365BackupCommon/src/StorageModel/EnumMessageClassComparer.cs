@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Microsoft.Exchange.WebServices.Data;
-using Office365Backup.Common.Serializer;
 using System.Collections;
 
 namespace Office365Backup.Common.StorageModel

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 using IxroNia;
 using IxroNia.SmartAssembly;
-using IxroNia.Trace.InternalHandlers;
 
 namespace Office365Backup.Common.Trace {
 	[DataContract(Namespace = Constants.ServiceNamespace)]
