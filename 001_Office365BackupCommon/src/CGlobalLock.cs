@@ -27,8 +27,15 @@ namespace Office365Backup.Common
       MutexSecurity mSec = new MutexSecurity();
       mSec.AddAccessRule(rule);
 
-      // set the custom security settings on the mutex.
-      m_mutex.SetAccessControl(mSec);
+      // set the custom security settings on the mutex where the platform has mutex ACLs (Mono has
+      // none); the named mutex guards the file either way.
+      try
+      {
+        m_mutex.SetAccessControl(mSec);
+      }
+      catch (PlatformNotSupportedException)
+      {
+      }
     }
 
     public CGlobalLock(int timeOut, string filePath)
