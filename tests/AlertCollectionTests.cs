@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Runtime.Serialization;
+using C2Common;
 using Office365Backup.Common;
 using Office365Backup.Common.Alerts;
 using Office365Backup.Common.Settings;
@@ -12,17 +11,6 @@ namespace Backup.Tests
 {
     public class AlertCollectionTests
     {
-        private static T RoundTrip<T>(T value)
-        {
-            var serializer = new DataContractSerializer(typeof(T));
-            using (var stream = new MemoryStream())
-            {
-                serializer.WriteObject(stream, value);
-                stream.Position = 0;
-                return (T)serializer.ReadObject(stream);
-            }
-        }
-
         private static List<IEngineAlert> OneOfEachKind()
         {
             var job = new CJobBackup() { DisplayName = "Daily" };
@@ -64,7 +52,7 @@ namespace Backup.Tests
         {
             var alerts = new EngineAlertCollection(OneOfEachKind());
 
-            var received = RoundTrip(alerts).ToList();
+            var received = CObjectCloner<EngineAlertCollection>.ProceedWcf(alerts).ToList();
 
             Assert.Equal(20, received.Select(x => x.GetType()).Distinct().Count());
             Assert.Equal(alerts.Select(x => x.GetType()), received.Select(x => x.GetType()));
@@ -109,7 +97,7 @@ namespace Backup.Tests
             settings.Add(new EngineAlertViaEmailSettings("conn", "anna@contoso.example; ;bob@contoso.example;", "", " carol@contoso.example ",
                 TimeSpan.FromHours(2), EngineAlertViaEmailSettings.EnumTimeUnit.Hours, TimeSpan.FromDays(1), EngineAlertViaEmailSettings.EnumTimeUnit.Days, new DateTime(1, 1, 1, 8, 0, 0)));
 
-            var received = RoundTrip(settings);
+            var received = CObjectCloner<EngineAlertSettingsCollection>.ProceedWcf(settings);
 
             Assert.Equal(TimeSpan.FromHours(2), overtime.TimeLimit);
             Assert.Same(overtime, settings.GetSettings<EngineAlertJobOvertime.Settings>());

@@ -1,7 +1,6 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Runtime.Serialization;
+using C2Common;
 using C2EWS;
 using Microsoft.Exchange.WebServices.Data;
 using Office365Backup.Common;
@@ -31,14 +30,7 @@ namespace Backup.Tests
         public void JobsOfEveryKindRoundTripInTheJobsList()
         {
             var jobs = new CJobsCollection(AllKinds());
-            var serializer = new DataContractSerializer(typeof(CJobsCollection));
-            CJobsCollection received;
-            using (var stream = new MemoryStream())
-            {
-                serializer.WriteObject(stream, jobs);
-                stream.Position = 0;
-                received = (CJobsCollection)serializer.ReadObject(stream);
-            }
+            CJobsCollection received = CObjectCloner<CJobsCollection>.ProceedWcf(jobs);
 
             Assert.Equal(jobs.Select(x => x.GetType()), received.Select(x => x.GetType()));
             Assert.Equal(new[] { "Backup", "Archive", "Export archive to PST", "Import archive", "Restore mailbox", "Restore folder", "Restore messages" }, received.Select(x => x.TypeDisplayName));

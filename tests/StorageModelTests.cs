@@ -1,7 +1,6 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Runtime.Serialization;
+using C2Common;
 using Microsoft.Exchange.WebServices.Data;
 using Office365Backup.Common.Search;
 using Office365Backup.Common.Settings;
@@ -80,14 +79,7 @@ namespace Backup.Tests
                 new SearchCriterion(EnumSearchProperty.Size, new SearchValueDecimalRange(1, 5)),
                 new SearchCriterion(EnumSearchProperty.Attachments, new SearchValueBool(true)),
             });
-            var serializer = new DataContractSerializer(typeof(SearchCriterionCollection));
-            SearchCriterionCollection received;
-            using (var stream = new MemoryStream())
-            {
-                serializer.WriteObject(stream, criteria);
-                stream.Position = 0;
-                received = (SearchCriterionCollection)serializer.ReadObject(stream);
-            }
+            SearchCriterionCollection received = CObjectCloner<SearchCriterionCollection>.ProceedWcf(criteria);
             var properties = new[] { EnumSearchProperty.Subject, EnumSearchProperty.Body, EnumSearchProperty.Attachments, EnumSearchProperty.Created };
             Array.Sort(properties, new CSearchPropertyComparer());
             var classes = new[] { EnumMessageClass.Task, EnumMessageClass.Appointment, EnumMessageClass.Mail };
