@@ -44,10 +44,14 @@ namespace C2Common
         {
             try
             {
+                if (process.ProcessName == assembly.GetName().Name)
+                {
+                    return true;
+                }
+
                 string strCommandLinePath = string.Format("/proc/{0}/cmdline", process.Id);
                 string[] args = File.Exists(strCommandLinePath) ? File.ReadAllText(strCommandLinePath).Split('\0') : new string[0];
-                return process.ProcessName == assembly.GetName().Name
-                    || (args.Length > 1 && Path.GetFileName(args[0]).StartsWith("mono") && args.Skip(1).Any(x => Path.GetFileName(x) == Path.GetFileName(assembly.Location)));
+                return args.Length > 1 && Path.GetFileName(args[0]).StartsWith("mono") && args.Skip(1).Any(x => Path.GetFileName(x) == Path.GetFileName(assembly.Location));
             }
             catch (Exception)
             {

@@ -20,8 +20,9 @@ namespace Microsoft.Exchange.WebServices.Data
 
         public FindFoldersResults FindFolders(FolderId parentFolderId, FolderView view)
         {
-            CFolderStandIn parent = this.GetFolder(parentFolderId);
-            int iCount = Math.Min(view.PageSize, this.GetServer().FindCountLimit);
+            CExchangeServerStandIn server = this.GetServer();
+            CFolderStandIn parent = GetFolder(server, parentFolderId);
+            int iCount = Math.Min(view.PageSize, server.FindCountLimit);
             var page = parent.Children.Skip(view.Offset).Take(iCount).Select(x => new Folder(x, view.PropertySet)).ToList();
             int iNextOffset = view.Offset + page.Count;
             bool bMoreAvailable = iNextOffset < parent.Children.Count;
@@ -30,7 +31,11 @@ namespace Microsoft.Exchange.WebServices.Data
 
         internal CFolderStandIn GetFolder(FolderId folderId)
         {
-            CExchangeServerStandIn server = this.GetServer();
+            return GetFolder(this.GetServer(), folderId);
+        }
+
+        private static CFolderStandIn GetFolder(CExchangeServerStandIn server, FolderId folderId)
+        {
             CFolderStandIn folder = folderId.FolderName == WellKnownFolderName.PublicFoldersRoot
                 ? server.PublicFoldersRoot
                 : server.FindFolder(folderId.UniqueId);
