@@ -43,7 +43,6 @@ namespace Backup.Tests
             var links = typeof(HelpConfig).GetProperties()
                 .Where(x => x.GetCustomAttribute<UrlAttribute>() != null)
                 .Select(x => (string)x.GetValue(config))
-                .Where(x => x != null)
                 .ToList();
 
             Assert.NotEmpty(links);
