@@ -77,7 +77,7 @@ namespace Backup.Tests
             Assert.Null(alerts.FindAlert(EngineAlertJobFailed.AlertID(job)));
 
             alerts.RemoveAlertsGroupForJob(EnumAlertGroup.AlertError, job.ID);
-            Assert.Equal(new IEngineAlert[] { started, blocked, storage }, alerts);
+            Assert.Equal(new IEngineAlert[] { started, storage }, alerts);
             alerts.RemoveAlertsGroup(EnumAlertGroup.AlertError);
             Assert.Equal(new IEngineAlert[] { started }, alerts);
 

@@ -21,7 +21,7 @@ namespace Backup.Tests
             var overtime = new EngineAlertJobOvertime(job, DateTime.Now, 7, TimeSpan.FromHours(26.5));
 
             Assert.Equal("ID_JobBlocked:42", blocked.ID);
-            Assert.Null(blocked.JobID);
+            Assert.Equal("42", blocked.JobID);
             Assert.Equal("Job 'Daily' has been temporarily blocked", blocked.ShortDescription);
             Assert.Equal("Job 'Daily' has been temporarily blocked by job 'Weekly'. Blockages might occur when multiple jobs work on the same mailbox.", blocked.DetailedDescription);
             Assert.Equal(EnumAlertType.Permanent, blocked.AlertType);

@@ -17,7 +17,7 @@ namespace Backup.Tests
             return new IJob[]
             {
                 new CJobBackup() { DisplayName = "Backup", Continuity = EnumBackupJobContinuity.OneTime },
-                new CJobArchive() { DisplayName = "Archive" },
+                new CJobArchive() { DisplayName = "Archive", ServerConnectionID = "C1" },
                 new CJobExport() { DisplayName = "Export" },
                 new CJobImportArchive("Import", "/srv/a.arc", new CStorageDesc("S1", "Store", "cfg", false, null, new CStorageRetentionSettings(TimeSpan.FromDays(30))), new CCryptoDesc() { Key = "ABC" }),
                 new CJobRestoreMailbox("Mailbox", "C1", "S1", "anna", "bob"),
@@ -36,6 +36,7 @@ namespace Backup.Tests
             Assert.Equal(new[] { "Backup", "Archive", "Export archive to PST", "Import archive", "Restore mailbox", "Restore folder", "Restore messages" }, received.Select(x => x.TypeDisplayName));
             Assert.Equal(new[] { false, true, true, false, false, false, false }, received.Select(x => x.IsArchiveJob()));
             Assert.Equal("Messages", received.FindJob(jobs.Last().ID).DisplayName);
+            Assert.Equal("C1", ((CJobArchive)received.ElementAt(1)).ServerConnectionID);
             Assert.Null(received.FindJob("no such job"));
             Assert.Equal(new[] { 1m, 2m }, ((CJobRestoreMessages)received.Last()).MessageIds);
             Assert.Equal(0, jobs.First().CompareTo(received.First()));

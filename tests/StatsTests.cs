@@ -74,7 +74,12 @@ namespace Backup.Tests
             }
 
             Assert.Equal(new long[] { 3, 4, 5 }, history.Select(x => x.CycleNumber));
-            Assert.Equal(5, history.FindLast().CycleNumber);
+            foreach (CCycleStats cycle in history)
+            {
+                history.AddAndTruncate(new CCycleStatsArchive(cycle.CycleNumber + 3), 3);
+            }
+            Assert.Equal(new long[] { 6, 7, 8 }, history.Select(x => x.CycleNumber));
+            Assert.Equal(8, history.FindLast().CycleNumber);
             Assert.Null(new CCycleStatsCollection().FindLast());
         }
 

@@ -166,8 +166,9 @@ namespace Office365Backup.Common
 						            m_mailboxesCache.Add(mbDesc);
 						        }
 
-						        if (this.ItemAdded != null)
-						            ItemAdded(mbDesc);
+						        var itemAdded = this.ItemAdded;
+						        if (itemAdded != null)
+						            itemAdded(mbDesc);
 						    }
 						}
 					}
@@ -187,8 +188,9 @@ namespace Office365Backup.Common
 									m_mailboxesCache.Add(mailboxDesc);
 								}
 
-								if (this.ItemAdded != null)
-									ItemAdded(mailboxDesc);
+								var itemAdded = this.ItemAdded;
+								if (itemAdded != null)
+									itemAdded(mailboxDesc);
 							},
 							""
 						);

@@ -82,7 +82,7 @@ namespace Office365Backup.Common
     /// </summary>
     public static CMailboxFolderNode Resolve(CExchangeService connectedService, FolderId parentFolder, CancellationToken token)
     {
-      var folder = Folder.Bind(connectedService.Service, parentFolder);
+      var folder = Folder.Bind(connectedService.Service, parentFolder, new PropertySet(BasePropertySet.FirstClassProperties, new ExtendedPropertyDefinition(0x0E08, MapiPropertyType.Long)));
       return Resolve(connectedService, folder, token);
     }
 

@@ -51,7 +51,10 @@ namespace Office365Backup.Common
           this.HasHandle = m_mutex.WaitOne(timeOut, false);
 
         if (this.HasHandle == false)
+        {
+          m_mutex.Dispose();
           throw new TimeoutException("Timeout waiting for exclusive access on GlobalLock");
+        }
       }
       catch (AbandonedMutexException)
       {

@@ -55,7 +55,7 @@ namespace Office365Backup.Common
         }
         catch (System.Exception)
         {
-          return;
+          throw;
         }
 
         //

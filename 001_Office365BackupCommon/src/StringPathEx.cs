@@ -40,8 +40,9 @@ namespace Office365Backup.Common
 			if( !Directory.Exists( strPath ) )
 				return false;
 
-			// A UNC path is a network path but not a mapped drive.
-			if( strPath.StartsWith( @"\\", StringComparison.OrdinalIgnoreCase ) )
+			// A UNC path or one without a drive letter is not a mapped drive.
+			if( strPath.StartsWith( @"\", StringComparison.OrdinalIgnoreCase )
+				|| strPath.StartsWith( @"//", StringComparison.OrdinalIgnoreCase ) )
 				return false;
 
 			// c = "C:"

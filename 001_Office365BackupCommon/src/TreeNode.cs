@@ -29,10 +29,6 @@ namespace Office365Backup.Common
       get { return _children.AsReadOnly(); }
     }
 
-    /// <summary>
-    /// Sets Parent on the new node, while the AddChild overload that takes a node leaves Parent
-    /// unchanged.
-    /// </summary>
     public TreeNode<T> AddChild(T value)
     {
       var node = new TreeNode<T>(value) { Parent = this };
@@ -42,6 +38,7 @@ namespace Office365Backup.Common
 
     public void AddChild(TreeNode<T> node)
     {
+      node.Parent = this;
       _children.Add(node);
     }
 

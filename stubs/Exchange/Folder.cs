@@ -38,6 +38,11 @@ namespace Microsoft.Exchange.WebServices.Data
             return new Folder(service.GetFolder(id), PropertySet.IdOnly);
         }
 
+        public static Folder Bind(ExchangeService service, FolderId id, PropertySet propertySet)
+        {
+            return new Folder(service.GetFolder(id), propertySet);
+        }
+
         public static Folder Bind(ExchangeService service, WellKnownFolderName name)
         {
             return Bind(service, new FolderId(name));

@@ -20,6 +20,15 @@ namespace Microsoft.Exchange.WebServices.Data
             this.m_properties.AddRange(basePropertySet.m_properties);
         }
 
+        /// <summary>
+        /// The stand-in's folders have only first-class properties besides the extended ones, so
+        /// the base set adds none here.
+        /// </summary>
+        public PropertySet(BasePropertySet basePropertySet, params PropertyDefinitionBase[] additionalProperties)
+        {
+            this.m_properties.AddRange(additionalProperties);
+        }
+
         public void Add(PropertyDefinitionBase property)
         {
             this.m_properties.Add(property);

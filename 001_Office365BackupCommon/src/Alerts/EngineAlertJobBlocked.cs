@@ -74,8 +74,7 @@ namespace Office365Backup.Common.Alerts
             // The ID is fixed per job, so a repeated block alert for the same job has the same ID
             // and can be found or removed by it.
             this.ID = "ID_JobBlocked:" + job.ID;
-            // JobID is not set here. It stays null, so RemoveAlertsGroupForJob with a job ID does
-            // not match these alerts.
+            this.JobID = job.ID;
             this.JobName = job.DisplayName;
             this.Lmt = DateTime.Now;
             this.Created = DateTime.Now;

@@ -262,7 +262,7 @@ namespace Office365Backup.Common.Alerts
 
                 StringBuilder stb = new StringBuilder();
 
-                stb.AppendFormat(String.Format(Resources.IDS_NO_SEATS_ALERT_DESCRIPTION, JobName));
+                stb.Append(String.Format(Resources.IDS_NO_SEATS_ALERT_DESCRIPTION, JobName));
                 stb.AppendLine();
                 stb.AppendLine();
                 foreach(Mailbox item in Mailboxes)

@@ -76,8 +76,10 @@ namespace Office365Backup.Common.Alerts
 				if (!StorageName.Equals(storageInfo.StorageName))
 					return false;
 
-				// Only mailboxes of this instance are checked against the other one, so extra
-				// mailboxes on the other side do not make the result false.
+				if (MailboxesInfo.Count != storageInfo.MailboxesInfo.Count)
+					return false;
+
+				// Mailbox names are unique, so with equal counts each mailbox here must match one there.
 				foreach (MailboxInfo mailboxInfo in MailboxesInfo)
 				{
 					MailboxInfo iNfo = storageInfo.FindMailboxInfoByName(mailboxInfo.FailedMailboxName);
@@ -354,6 +356,7 @@ namespace Office365Backup.Common.Alerts
 
 				// Mailboxes and their items are written in reverse order, so the most recently
 				// added come first.
+				if (StorageInformation != null)
 				for (int storageInfoIndex = StorageInformation.MailboxesInfo.Count - 1; storageInfoIndex >= 0; storageInfoIndex--)
 				{
 					StorageInfo.MailboxInfo objmailboxInfo = StorageInformation.MailboxesInfo[storageInfoIndex];

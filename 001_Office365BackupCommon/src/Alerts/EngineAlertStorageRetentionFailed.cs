@@ -163,8 +163,12 @@ namespace Office365Backup.Common.Alerts
 					return false;
 				}
 
-				// Only mailboxes in this object are looked up in the other one. Extra mailboxes in
-				// storageInfo do not make the result false.
+				if (this.MailboxesInfo.Count != storageInfo.MailboxesInfo.Count)
+				{
+					return false;
+				}
+
+				// Mailbox names are unique, so with equal counts each mailbox here must match one there.
 				foreach (var itemMailboxInfo in this.MailboxesInfo)
 				{
 					var mailboxInfo = storageInfo.FindMailboxInfoByName(itemMailboxInfo.FailedMailboxName);
@@ -489,8 +493,8 @@ namespace Office365Backup.Common.Alerts
 				strDetailedDescription.AppendLine(string.Format("Errors occurred while deleting items in storage '{0}' according to the defined retention policy.", StorageInformation != null ? StorageInformation.StorageName : "Unknown"));
 				strDetailedDescription.AppendLine();
 
-				// Mailboxes and their items are listed newest first. Unlike the header line, this
-				// throws when StorageInformation is null.
+				// Mailboxes and their items are listed newest first.
+				if (StorageInformation != null)
 				for (int storageInfoIndex = StorageInformation.MailboxesInfo.Count - 1; storageInfoIndex >= 0; storageInfoIndex--)
 				{
 					var mailboxInfo = StorageInformation.MailboxesInfo[storageInfoIndex];

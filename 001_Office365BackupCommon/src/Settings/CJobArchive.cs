@@ -80,6 +80,7 @@ namespace Office365Backup.Common.Settings
 		/// <summary>
 		/// A migrated server connectivity definition might be placed here.
 		/// </summary>
+		[DataMember]
 		public string ServerConnectionID { get; set; }
 
 		public CJobArchive()

@@ -514,7 +514,7 @@ namespace Office365Backup.Common.StorageModel
 			{
 				Ensure.ParamNotNull(obj, "obj");
 
-				return decimal.ToInt32(obj.Item1);
+				return obj.Item1.GetHashCode();
 			}
 
 			#endregion

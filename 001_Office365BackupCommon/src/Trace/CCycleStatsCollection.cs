@@ -50,11 +50,13 @@ namespace Office365Backup.Common.Trace {
 		}
 
 		public IEnumerator<CCycleStats> GetEnumerator() {
-			return m_data.GetEnumerator();
+			lock (m_syncRoot) {
+				return new List<CCycleStats>(m_data).GetEnumerator();
+			}
 		}
 
 		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() {
-			return m_data.GetEnumerator();
+			return this.GetEnumerator();
 		}
 	}
 }

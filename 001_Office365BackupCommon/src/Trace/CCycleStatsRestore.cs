@@ -23,17 +23,20 @@ namespace Office365Backup.Common.Trace
 		/// <summary>
 		/// Estimates the remaining time as the remaining items divided by the average rate.
 		/// Example: 100 items in 50 s gives 2 items/s, so 400 remaining items take 200 s. With zero
-		/// items processed the rate is 0 and the division does not produce a finite time.
+		/// items processed there is no rate yet and the estimate is left as it is.
 		/// </summary>
 		private void CalculateTimeLeft()
 		{
 			lock (m_syncRoot)
 			{
+				if (ItemsProcessed == 0)
+					return;
+
 			    var timeDiff = DateTime.Now - TimeStart;
 			    double dSeconds = timeDiff.TotalSeconds;
 				double dAvgItemsPerSecond = (double)ItemsProcessed / dSeconds;
 				double dAvgSecondsPerItem = (double)(ItemsToProcess - ItemsProcessed) / dAvgItemsPerSecond;
-				EstimatedTimeLeft = new TimeSpan(0, 0, 0, 0, (int)(dAvgSecondsPerItem * 1000));
+				EstimatedTimeLeft = TimeSpan.FromMilliseconds(dAvgSecondsPerItem * 1000);
 			}
 		}
 
