@@ -76,7 +76,7 @@ namespace Backup.QuickTour
         "QuickTour-7.html",
         "QuickTour-8.html",
         "QuickTour-9.html"};
-            this.m_wndWebBrowser.FilesDirPath = @"J:\C2\Office365\Backup.1.6\Main\Data\Quick Tour";
+            this.m_wndWebBrowser.FilesDirPath = System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Quick Tour");
             // 
             // CDlgQuickTourAfterInstallation
             // 

@@ -1,7 +1,6 @@
 // Stand-in for the HTML page control of the maker's quick tour dialog: Mono has no HTML engine here
 // and a renderer is not rebuilt, so this control shows each page's text (its headings and paragraphs,
 // tags removed) in a read-only text box.
-using System;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -23,21 +22,11 @@ namespace C2WinUI.Dialogs
 
         public string[] FileNames { get; set; }
 
-        /// <summary>
-        /// Where this folder does not exist, the pages are read from the folder of the same last name
-        /// beside the program.
-        /// </summary>
         public string FilesDirPath { get; set; }
 
         public void ShowPage(int iPage)
         {
-            string strDir = this.FilesDirPath;
-            if (!Directory.Exists(strDir))
-            {
-                strDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, strDir.Split('\\', '/').Last());
-            }
-
-            string strHtml = File.ReadAllText(Path.Combine(strDir, this.FileNames[iPage]));
+            string strHtml = File.ReadAllText(Path.Combine(this.FilesDirPath, this.FileNames[iPage]));
             var blocks = Regex.Matches(strHtml, @"<(h\d|p|li)\b[^>]*>(.*?)</\1>", RegexOptions.IgnoreCase | RegexOptions.Singleline)
                 .Cast<Match>()
                 .Select(x => WebUtility.HtmlDecode(Regex.Replace(x.Groups[2].Value, @"<[^>]*>|\s+", " ").Trim()));
