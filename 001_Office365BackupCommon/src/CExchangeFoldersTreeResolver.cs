@@ -66,7 +66,7 @@ namespace Office365Backup.Common
             rootNode.AddChild(Resolve(connectedService, folder, token), rootNode);
           }
 
-          // 4. Move to next page if neccessary
+          // Move to next page if necessary
           if (findFolderResults.MoreAvailable) 
             if (findFolderResults.NextPageOffset != null) 
               folderView.Offset = (int)findFolderResults.NextPageOffset;

@@ -41,7 +41,7 @@ namespace Office365Backup.Common
                for (int i = 0; i < data.Length / 2; i++)
                {
                    string strByte = data.Substring(i * 2, 2);
-                   result.Add(Convert.ToByte(strByte.ToString(), 16));
+                   result.Add(Convert.ToByte(strByte, 16));
                }
            }
            catch (Exception ex)

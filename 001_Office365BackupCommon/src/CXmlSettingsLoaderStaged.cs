@@ -46,16 +46,9 @@ namespace Office365Backup.Common
         // Veryfy is new file proper ?
         // Any exception means problems for de-serialization.
         //
-        try
+        using (XmlReader reader = XmlReader.Create(m_filePathNameTmp))
         {
-          using (XmlReader reader = XmlReader.Create(m_filePathNameTmp))
-          {
-            serializer.ReadObject(reader);
-          }
-        }
-        catch (System.Exception)
-        {
-          throw;
+          serializer.ReadObject(reader);
         }
 
         //

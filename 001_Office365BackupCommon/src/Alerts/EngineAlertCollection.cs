@@ -126,9 +126,7 @@ namespace Office365Backup.Common.Alerts
         public IEngineAlert FindAlert(string strAlertID)
         {
             // Returns the oldest alert with that ID, or null if there is none.
-            var alert = m_data.FirstOrDefault(x => x.ID == strAlertID);
-
-            return alert;
+            return m_data.FirstOrDefault(x => x.ID == strAlertID);
         }
 
         #region IEnumerable Members

@@ -63,7 +63,7 @@ namespace Office365Backup.Common.Alerts
             Type settingsType = typeof(T);
             IEngineAlertSettings setting = null;
             m_data.TryGetValue(settingsType, out setting);
-            T settingT = (T)(setting as T);
+            T settingT = setting as T;
             if (settingT == null)
             {
                 settingT = new T();

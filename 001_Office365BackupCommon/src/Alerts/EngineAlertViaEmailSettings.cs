@@ -212,22 +212,22 @@ namespace Office365Backup.Common.Alerts
 		/// <returns>Returns TimeSpan object that displays time elapsed.</returns>
 		public static TimeSpan ConvertDoubleToTimeSpan(double timeValue, EnumTimeUnit timeUnit)
 		{
-			var TimeSpan = new TimeSpan();
+			var timeSpan = new TimeSpan();
 
 			switch (timeUnit)
 			{
 				case EnumTimeUnit.Minutes:
-					TimeSpan = System.TimeSpan.FromMinutes(timeValue);
+					timeSpan = TimeSpan.FromMinutes(timeValue);
 					break;
 				case EnumTimeUnit.Hours:
-					TimeSpan = System.TimeSpan.FromHours(timeValue);
+					timeSpan = TimeSpan.FromHours(timeValue);
 					break;
 				case EnumTimeUnit.Days:
-					TimeSpan = System.TimeSpan.FromDays(timeValue);
+					timeSpan = TimeSpan.FromDays(timeValue);
 					break;
 			}
 
-			return TimeSpan;
+			return timeSpan;
 		}
 		#endregion
 

@@ -80,9 +80,7 @@ namespace Office365Backup.Common.Alerts
       /// </summary>
       public static TimeSpan ConvertDoubleToTimeSpan(double timeValue, EnumTimeUnit timeUnit)
       {
-        TimeSpan timeSpan;
-
-        timeSpan = new TimeSpan();
+        TimeSpan timeSpan = new TimeSpan();
 
         switch (timeUnit)
         {

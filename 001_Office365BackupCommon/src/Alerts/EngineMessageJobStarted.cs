@@ -116,8 +116,7 @@ namespace Office365Backup.Common.Alerts
             get
             {
                 // Formats Created with the current culture's default date and time pattern.
-                string s = String.Format("{0} job '{1}' started on {2}.", this.JobType, this.JobName, this.Created );
-                return s;
+                return String.Format("{0} job '{1}' started on {2}.", this.JobType, this.JobName, this.Created );
             }
         }
 

@@ -97,7 +97,7 @@ namespace Office365Backup.Common.Settings
             get
             {
                 // FolderSize is treated as kilobytes here.
-                return string.Format("{0} ({1})", this.Name, Bytes.FromKB((decimal) FolderSize).ToStringOneFractionalDigit());
+                return string.Format("{0} ({1})", this.Name, Bytes.FromKB(FolderSize).ToStringOneFractionalDigit());
             }
         }
     }

@@ -106,7 +106,7 @@ namespace Office365Backup.Common.Trace {
 				this.ItemsCopied += iCount;
 				this.BytesCopied += iSize;
 				TimeSpan span = DateTime.Now - this.TimeStart;
-				this.Speed = (double)this.BytesCopied / span.TotalSeconds;
+				this.Speed = this.BytesCopied / span.TotalSeconds;
 			}
 		}
 	}

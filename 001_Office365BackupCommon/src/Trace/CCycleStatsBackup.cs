@@ -28,7 +28,7 @@ namespace Office365Backup.Common.Trace
 		/// Shared aggregate counters; the constructor argument must not be null, since the report
 		/// methods call into it.
 		/// </summary>
-		private CBackupJobStateCollectors m_stateCollectors { get; set; }
+		private CBackupJobStateCollectors m_stateCollectors;
 
 		public CCycleStatsBackup(long iCycleNumber, CBackupJobStateCollectors stateCollectors) : base(iCycleNumber)
 		{

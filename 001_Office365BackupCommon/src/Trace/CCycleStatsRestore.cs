@@ -34,9 +34,9 @@ namespace Office365Backup.Common.Trace
 
 			    var timeDiff = DateTime.Now - TimeStart;
 			    double dSeconds = timeDiff.TotalSeconds;
-				double dAvgItemsPerSecond = (double)ItemsProcessed / dSeconds;
-				double dAvgSecondsPerItem = (double)(ItemsToProcess - ItemsProcessed) / dAvgItemsPerSecond;
-				EstimatedTimeLeft = TimeSpan.FromMilliseconds(dAvgSecondsPerItem * 1000);
+				double dAvgItemsPerSecond = ItemsProcessed / dSeconds;
+				double dSecondsLeft = (ItemsToProcess - ItemsProcessed) / dAvgItemsPerSecond;
+				EstimatedTimeLeft = TimeSpan.FromMilliseconds(dSecondsLeft * 1000);
 			}
 		}
 
