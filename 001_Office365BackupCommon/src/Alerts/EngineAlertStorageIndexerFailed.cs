@@ -82,11 +82,11 @@ namespace Office365Backup.Common.Alerts
 				// Mailbox names are unique, so with equal counts each mailbox here must match one there.
 				foreach (MailboxInfo mailboxInfo in MailboxesInfo)
 				{
-					MailboxInfo iNfo = storageInfo.FindMailboxInfoByName(mailboxInfo.FailedMailboxName);
-					if (iNfo == null)
+					MailboxInfo otherMailboxInfo = storageInfo.FindMailboxInfoByName(mailboxInfo.FailedMailboxName);
+					if (otherMailboxInfo == null)
 						return false;
 
-					if (!iNfo.Equals(mailboxInfo))
+					if (!otherMailboxInfo.Equals(mailboxInfo))
 						return false;
 				}
 
@@ -228,27 +228,27 @@ namespace Office365Backup.Common.Alerts
 
 			// Loops backwards so RemoveAt on a mailbox does not shift the indexes still to be
 			// visited.
-			for (int storageInfoIndex = diffAlert.StorageInformation.MailboxesInfo.Count - 1; storageInfoIndex >= 0; storageInfoIndex--)
+			for (int mailboxInfoIndex = diffAlert.StorageInformation.MailboxesInfo.Count - 1; mailboxInfoIndex >= 0; mailboxInfoIndex--)
 			{
-				StorageInfo.MailboxInfo comparedMailboxInfo = alertToCompare.StorageInformation.MailboxesInfo.FirstOrDefault(x => x.FailedMailboxName == diffAlert.StorageInformation.MailboxesInfo[storageInfoIndex].FailedMailboxName);
+				StorageInfo.MailboxInfo comparedMailboxInfo = alertToCompare.StorageInformation.MailboxesInfo.FirstOrDefault(x => x.FailedMailboxName == diffAlert.StorageInformation.MailboxesInfo[mailboxInfoIndex].FailedMailboxName);
 				// A mailbox absent from the older alert is kept whole, since all of its failures
 				// are new.
 				if (comparedMailboxInfo != null)
 				{
-					for (int failedItemIndex = diffAlert.StorageInformation.MailboxesInfo[storageInfoIndex].FailedItems.Count - 1; failedItemIndex >= 0; failedItemIndex--)
+					for (int failedItemIndex = diffAlert.StorageInformation.MailboxesInfo[mailboxInfoIndex].FailedItems.Count - 1; failedItemIndex >= 0; failedItemIndex--)
 					{
 						// An item counts as already reported when both Error and Subject match;
 						// TimeStamp is ignored, the same rule ItemInfoEqualityComparer uses.
-						if (comparedMailboxInfo.FailedItems.FirstOrDefault(x => x.Error.Equals(diffAlert.StorageInformation.MailboxesInfo[storageInfoIndex].FailedItems[failedItemIndex].Error) && x.Subject.Equals(diffAlert.StorageInformation.MailboxesInfo[storageInfoIndex].FailedItems[failedItemIndex].Subject)) != null)
+						if (comparedMailboxInfo.FailedItems.FirstOrDefault(x => x.Error.Equals(diffAlert.StorageInformation.MailboxesInfo[mailboxInfoIndex].FailedItems[failedItemIndex].Error) && x.Subject.Equals(diffAlert.StorageInformation.MailboxesInfo[mailboxInfoIndex].FailedItems[failedItemIndex].Subject)) != null)
 						{
-							diffAlert.StorageInformation.MailboxesInfo[storageInfoIndex].FailedItems.RemoveAt(failedItemIndex);
+							diffAlert.StorageInformation.MailboxesInfo[mailboxInfoIndex].FailedItems.RemoveAt(failedItemIndex);
 						}
 					}
 
 					// A mailbox left with no new items is removed so it does not show up empty in
 					// the difference.
-					if (diffAlert.StorageInformation.MailboxesInfo[storageInfoIndex].FailedItems.Count == 0)
-						diffAlert.StorageInformation.MailboxesInfo.RemoveAt(storageInfoIndex);
+					if (diffAlert.StorageInformation.MailboxesInfo[mailboxInfoIndex].FailedItems.Count == 0)
+						diffAlert.StorageInformation.MailboxesInfo.RemoveAt(mailboxInfoIndex);
 				}
 			}
 
@@ -357,9 +357,9 @@ namespace Office365Backup.Common.Alerts
 				// Mailboxes and their items are written in reverse order, so the most recently
 				// added come first.
 				if (StorageInformation != null)
-				for (int storageInfoIndex = StorageInformation.MailboxesInfo.Count - 1; storageInfoIndex >= 0; storageInfoIndex--)
+				for (int mailboxInfoIndex = StorageInformation.MailboxesInfo.Count - 1; mailboxInfoIndex >= 0; mailboxInfoIndex--)
 				{
-					StorageInfo.MailboxInfo objmailboxInfo = StorageInformation.MailboxesInfo[storageInfoIndex];
+					StorageInfo.MailboxInfo objmailboxInfo = StorageInformation.MailboxesInfo[mailboxInfoIndex];
 
 					sb.AppendLine(string.Format("The following items couldn't be indexed in mailbox '{0}':", objmailboxInfo.FailedMailboxName));
 					sb.AppendLine("----------------------------------------------------------");

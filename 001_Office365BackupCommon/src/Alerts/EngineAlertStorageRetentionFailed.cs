@@ -369,9 +369,9 @@ namespace Office365Backup.Common.Alerts
 			// Counts every failed item ever reported for this mailbox: those already dropped,
 			// those kept and the new batch. For example, 990 kept plus 30 new gives 1020, so 20 go
 			// into ItemsMore and 1000 stay listed.
-			int nItemMore = objMailboxInfo.ItemsMore + objMailboxInfo.FailedItems.Count + lstFailedItems.Count;
+			int nTotalFailed = objMailboxInfo.ItemsMore + objMailboxInfo.FailedItems.Count + lstFailedItems.Count;
 
-			objMailboxInfo.ItemsMore = nItemMore > nMaxErrorsCount ? nItemMore - nMaxErrorsCount : 0;
+			objMailboxInfo.ItemsMore = nTotalFailed > nMaxErrorsCount ? nTotalFailed - nMaxErrorsCount : 0;
 			
 			// A batch larger than the cap replaces the whole list. Its first entries are dropped,
 			// so only its last 1000 items are kept. Because this removes items from the caller's
@@ -404,26 +404,26 @@ namespace Office365Backup.Common.Alerts
 			
 			// Runs backwards so that RemoveAt does not shift indexes that are still to be visited.
 			// Mailboxes with no match in alertToCompare are kept whole.
-			for (int storageInfoIndex = diffAlert.StorageInformation.MailboxesInfo.Count - 1; storageInfoIndex >= 0; storageInfoIndex--)
+			for (int mailboxInfoIndex = diffAlert.StorageInformation.MailboxesInfo.Count - 1; mailboxInfoIndex >= 0; mailboxInfoIndex--)
 			{
 				var matchedMailboxInfo = alertToCompare.StorageInformation.MailboxesInfo.FirstOrDefault(x =>
-					x.FailedMailboxName == diffAlert.StorageInformation.MailboxesInfo[storageInfoIndex].FailedMailboxName);
+					x.FailedMailboxName == diffAlert.StorageInformation.MailboxesInfo[mailboxInfoIndex].FailedMailboxName);
 				if (matchedMailboxInfo != null)
 				{
-					for (int failedItemIndex = diffAlert.StorageInformation.MailboxesInfo[storageInfoIndex].FailedItems.Count - 1; failedItemIndex >= 0; failedItemIndex-- )
+					for (int failedItemIndex = diffAlert.StorageInformation.MailboxesInfo[mailboxInfoIndex].FailedItems.Count - 1; failedItemIndex >= 0; failedItemIndex-- )
 					{
 						if (matchedMailboxInfo.FailedItems.FirstOrDefault(x => 
-							x.Error.Equals(diffAlert.StorageInformation.MailboxesInfo[storageInfoIndex].FailedItems[failedItemIndex].Error)
-							&& x.Subject.Equals(diffAlert.StorageInformation.MailboxesInfo[storageInfoIndex].FailedItems[failedItemIndex].Subject))
+							x.Error.Equals(diffAlert.StorageInformation.MailboxesInfo[mailboxInfoIndex].FailedItems[failedItemIndex].Error)
+							&& x.Subject.Equals(diffAlert.StorageInformation.MailboxesInfo[mailboxInfoIndex].FailedItems[failedItemIndex].Subject))
 							!= null)
 						{
-							diffAlert.StorageInformation.MailboxesInfo[storageInfoIndex].FailedItems.RemoveAt(failedItemIndex);
+							diffAlert.StorageInformation.MailboxesInfo[mailboxInfoIndex].FailedItems.RemoveAt(failedItemIndex);
 						}
 					}
 
-					if (diffAlert.StorageInformation.MailboxesInfo[storageInfoIndex].FailedItems.Count == 0)
+					if (diffAlert.StorageInformation.MailboxesInfo[mailboxInfoIndex].FailedItems.Count == 0)
 					{
-						diffAlert.StorageInformation.MailboxesInfo.RemoveAt(storageInfoIndex);
+						diffAlert.StorageInformation.MailboxesInfo.RemoveAt(mailboxInfoIndex);
 					}
 				}	
 			}
@@ -488,37 +488,37 @@ namespace Office365Backup.Common.Alerts
 		{
 			get
 			{
-				var strDetailedDescription = new StringBuilder();
+				var sb = new StringBuilder();
 
-				strDetailedDescription.AppendLine(string.Format("Errors occurred while deleting items in storage '{0}' according to the defined retention policy.", StorageInformation != null ? StorageInformation.StorageName : "Unknown"));
-				strDetailedDescription.AppendLine();
+				sb.AppendLine(string.Format("Errors occurred while deleting items in storage '{0}' according to the defined retention policy.", StorageInformation != null ? StorageInformation.StorageName : "Unknown"));
+				sb.AppendLine();
 
 				// Mailboxes and their items are listed newest first.
 				if (StorageInformation != null)
-				for (int storageInfoIndex = StorageInformation.MailboxesInfo.Count - 1; storageInfoIndex >= 0; storageInfoIndex--)
+				for (int mailboxInfoIndex = StorageInformation.MailboxesInfo.Count - 1; mailboxInfoIndex >= 0; mailboxInfoIndex--)
 				{
-					var mailboxInfo = StorageInformation.MailboxesInfo[storageInfoIndex];
+					var mailboxInfo = StorageInformation.MailboxesInfo[mailboxInfoIndex];
 
-					strDetailedDescription.AppendLine(string.Format("The following items couldn't be deleted from mailbox '{0}':", mailboxInfo.FailedMailboxName));
-					strDetailedDescription.AppendLine("----------------------------------------------------------");
+					sb.AppendLine(string.Format("The following items couldn't be deleted from mailbox '{0}':", mailboxInfo.FailedMailboxName));
+					sb.AppendLine("----------------------------------------------------------");
 					for (int failedItemIndex = mailboxInfo.FailedItems.Count - 1; failedItemIndex >= 0; failedItemIndex--)
 					{
 						var objErrorDetails = mailboxInfo.FailedItems[failedItemIndex];
 
-						strDetailedDescription.AppendLine(string.Format("Time of occurrence: {0}", objErrorDetails.TimeStamp.ToString()));
-						strDetailedDescription.AppendLine(string.Format("Item: {0}", objErrorDetails.Subject));
-						strDetailedDescription.AppendLine(string.Format("Error: {0}", objErrorDetails.Error));
-						strDetailedDescription.AppendLine();
+						sb.AppendLine(string.Format("Time of occurrence: {0}", objErrorDetails.TimeStamp.ToString()));
+						sb.AppendLine(string.Format("Item: {0}", objErrorDetails.Subject));
+						sb.AppendLine(string.Format("Error: {0}", objErrorDetails.Error));
+						sb.AppendLine();
 					}
 
 					if(mailboxInfo.ItemsMore > 0)
 					{
-						strDetailedDescription.AppendLine(string.Format("and {0} items more.", mailboxInfo.ItemsMore));
-						strDetailedDescription.AppendLine();
+						sb.AppendLine(string.Format("and {0} items more.", mailboxInfo.ItemsMore));
+						sb.AppendLine();
 					}
 				}
 
-				return strDetailedDescription.ToString();
+				return sb.ToString();
 			}
 		}
 		#endregion

@@ -50,8 +50,6 @@ namespace Office365Backup.Common.Settings
         {
             DisplayName = strName;
             ServerConnectionID = strServerConnectionID;
-            // The storage ID comes from the parameter called strSourceStorageID in this
-            // constructor; the derived constructors pass it under the name strSourceArchiveName.
             StorageID = strSourceStorageID;
             SourceMailboxName = strSourceMailboxName;
             TargetMailboxName = strTargetMailboxName;
@@ -83,8 +81,8 @@ namespace Office365Backup.Common.Settings
 
         #region C'tors
         public CJobRestoreMailbox() : base() { }
-        public CJobRestoreMailbox(string strName, string strServerConnectionID, string strSourceArchiveName, string strSourceMailboxName, string strTargetMailboxName)
-            : base(strName, strServerConnectionID, strSourceArchiveName, strSourceMailboxName, strTargetMailboxName)
+        public CJobRestoreMailbox(string strName, string strServerConnectionID, string strSourceStorageID, string strSourceMailboxName, string strTargetMailboxName)
+            : base(strName, strServerConnectionID, strSourceStorageID, strSourceMailboxName, strTargetMailboxName)
         {
         }
         #endregion
@@ -129,9 +127,9 @@ namespace Office365Backup.Common.Settings
             MessageIds = new IdsCollection();
         }
 
-        public CJobRestoreMessages(string strName, string strServerConnectionID, string strSourceArchiveName, string strSourceMailboxName,
+        public CJobRestoreMessages(string strName, string strServerConnectionID, string strSourceStorageID, string strSourceMailboxName,
             FolderDesc sourceFolder, string strTargetMailboxName, FolderDesc targetFolder, IdsCollection ids)
-            : base(strName, strServerConnectionID, strSourceArchiveName, strSourceMailboxName, strTargetMailboxName)
+            : base(strName, strServerConnectionID, strSourceStorageID, strSourceMailboxName, strTargetMailboxName)
         {
             SourceFolder = sourceFolder;
             // The target folder is stored as a copy, so later changes to the caller's object do

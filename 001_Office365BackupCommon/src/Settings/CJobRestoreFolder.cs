@@ -17,9 +17,9 @@ namespace Office365Backup.Common.Settings
 		{
 		}
 
-        public CJobRestoreFolder(string strName, string strServerConnectionID, string strSourceArchiveName, 
+        public CJobRestoreFolder(string strName, string strServerConnectionID, string strSourceStorageID, 
 			string strSourceMailboxName, FolderDesc sourceFolder, string strTargetMailboxName, FolderDesc targetFolder)
-            : base(strName, strServerConnectionID, strSourceArchiveName, strSourceMailboxName, strTargetMailboxName)
+            : base(strName, strServerConnectionID, strSourceStorageID, strSourceMailboxName, strTargetMailboxName)
         {
             SourceFolder = sourceFolder;
 

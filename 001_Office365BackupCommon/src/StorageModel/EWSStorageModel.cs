@@ -484,9 +484,9 @@ namespace Office365Backup.Common.StorageModel
             var col1 = this.CreateVersionResultCollection();
             var col2 = results.CreateVersionResultCollection();
 
-            var unoin = col1.Union(col2, new VersionResultComparer());
+            var union = col1.Union(col2, new VersionResultComparer());
 
-            return new BackupMessageVersionIdsCollection(unoin);
+            return new BackupMessageVersionIdsCollection(union);
         }
 
         private class MessageIdVersionIdPair : Tuple<decimal, decimal>
