@@ -30,22 +30,17 @@ namespace Microsoft.Exchange.WebServices.Data
             get { return this.m_folder.FolderClass; }
         }
 
-        /// <summary>
-        /// Binds with the first-class properties, which hold no extended property.
-        /// </summary>
-        public static Folder Bind(ExchangeService service, FolderId id)
-        {
-            return new Folder(service.GetFolder(id), PropertySet.IdOnly);
-        }
-
         public static Folder Bind(ExchangeService service, FolderId id, PropertySet propertySet)
         {
             return new Folder(service.GetFolder(id), propertySet);
         }
 
+        /// <summary>
+        /// Binds with the first-class properties, which hold no extended property.
+        /// </summary>
         public static Folder Bind(ExchangeService service, WellKnownFolderName name)
         {
-            return Bind(service, new FolderId(name));
+            return Bind(service, new FolderId(name), PropertySet.IdOnly);
         }
 
         /// <summary>
